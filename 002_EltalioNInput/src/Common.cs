@@ -1,0 +1,54 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+using Eltalio.NInput;
+
+namespace Eltalio.NInput	
+{
+	/// <summary>
+	/// 系统通用函数
+	/// </summary>
+	public class Common
+	{
+		/// <summary>
+		/// 定位屏幕上的窗口
+		/// </summary>
+		/// <param name="mObject">参考控件</param>		
+		/// <param name="mForm">目标表格</param>
+		/// <returns>窗口所需放置的位置</returns>
+		public static   System.Drawing.Point   FormClientScreen(Control mObject,Form mForm)  
+		{
+			Point		Point_Left;				
+			Point		mRect = new Point(0,0);
+			Rectangle	mScreen = new Rectangle(0,0,0,0);
+		
+			Point_Left = mObject.PointToScreen(mObject.Location);
+  
+
+			mScreen = Screen.GetWorkingArea(mObject);	
+			Screen	mCurrentScreen = Screen.PrimaryScreen;
+		
+			mScreen = mCurrentScreen.WorkingArea;
+		    
+			// If the form would run past the bottom of the working area it opens above the field,
+			// and if that goes above the top it is centred vertically.
+			if ((Point_Left.Y + mObject.Height + mForm.Height)	>	mScreen.Height)
+			{
+				mRect.Y = Point_Left.Y - mForm.Height ;
+				if (mRect.Y < 0) mRect.Y = (mScreen.Height - mForm.Height)/2;
+			}
+			else
+				mRect.Y = Point_Left.Y + mObject.Height ;
+		
+			// When the form would overflow on the right, its right edge is aligned with the
+			// working area's right edge.
+			if ((Point_Left.X + mForm.Width)	>	mScreen.Width)
+				mRect.X = mScreen.Width - mForm.Width ;
+			else
+				mRect.X = Point_Left.X;
+
+			return mRect;
+
+		}
+	}
+}

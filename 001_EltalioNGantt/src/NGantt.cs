@@ -1446,7 +1446,7 @@ namespace Eltalio.NGantt
 
 									if(ngo != null)
 									{
-										myGraphics.FillRectangle(this.BackColor_Brush , ngo.ThisGanttObject.Level * LevelWidth + 1, ngo.PlanTop + 2 , m_TableColumnWidth_ObjectName - m_CurGanttObjectTableShow.ThisGanttObject.Level * LevelWidth - 1, GanttObjectStyle.RowHeight - 2);
+										myGraphics.FillRectangle(this.BackColor_Brush , ngo.ThisGanttObject.Level * LevelWidth + 1, ngo.PlanTop + 2 , m_TableColumnWidth_ObjectName - ngo.ThisGanttObject.Level * LevelWidth - 1, GanttObjectStyle.RowHeight - 2);
 										myGraphics.DrawImage(NormalImage, ngo.ThisGanttObject.Level * LevelWidth + 2 , ngo.PlanTop + 5 );
 										myGraphics.DrawString(ngo.ThisGanttObject.ObjectName , NormalFont , solidBrush, 
 											new RectangleF(ngo.ThisGanttObject.Level * LevelWidth + 20, ngo.PlanTop + 5, m_TableColumnWidth_ObjectName - ngo.ThisGanttObject.Level * LevelWidth - 20, GanttObjectStyle.RowHeight) , drawFormat);

@@ -1546,6 +1546,12 @@ namespace Eltalio.NGantt
 			frm.CanModify = m_CanModify;
 			frm.DateFormat = m_DateFormat;
 			frm.ShowDialog();
+			// 任务信息修改后重画表格及甘特图
+			if(frm.ModifyStyle > 0)
+			{
+				palGanttTable.Refresh();
+				palGanttOP.Refresh();
+			}
 		}
 
 		#endregion

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Eltalio.NInput;
 using Xunit;
 
-namespace Eltalio.Tests
+namespace EltalioTests
 {
 	public class NumricTextTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace Eltalio.Tests
+namespace EltalioTests
 {
 	/// <summary>
 	/// 测试辅助：私有成员访问，以及关闭测试中打开的模态窗口

@@ -30,6 +30,7 @@ namespace Example
 			GanttObject release = NewObject("P4", "发布", day.AddDays(14), day.AddDays(14), 0f, parent);
 			release.ObjectStyle = ObjectStyles.Marker;
 			parent.ActualStartDate = day;
+			parent.ActualEndDate = day.AddDays(4);
 			parent.ActualWorkTime = 30f;
 			AddFS(design, build);
 			AddFS(build, test);

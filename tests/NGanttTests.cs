@@ -168,8 +168,8 @@ namespace EltalioTests
 				Assert.Same(s.P, s.Gantt.SelectGanttObject);
 				s.Menu("PopMenuItem2").PerformClick();
 				Assert.False(s.P.Expand);
-				Assert.Equal(1, s.Rows.Count);
-				Assert.Equal(1, s.Bars.Count);
+				Assert.Single(s.Rows);
+				Assert.Single(s.Bars);
 				s.Menu("PopMenuItem1").PerformClick();
 				Assert.True(s.P.Expand);
 				Assert.Equal(4, s.Rows.Count);

@@ -118,7 +118,7 @@ namespace Eltalio.NGantt
 
 				//画任务名称
 				if(m_GanttTextShow)
-					e.Graphics.DrawString(ngo.ObjectName , NormalFont , solidBrush , ngos.PlanLeft + ngos.PlanWidth + 4 , RowTop + 3 , drawFormat);
+					e.Graphics.DrawString(ngo.ObjectName , NormalFont , solidBrush , ngos.PlanLeft + ngos.PlanWidth + 4 , ngos.PlanTop , drawFormat);
 
 				m_GanttObjectShowList.Add(ngos);
 			}
@@ -136,7 +136,10 @@ namespace Eltalio.NGantt
 					for(int k = 0 ; k < m_GanttObjectShowList.Count ; k ++)
 					{
 						if(((GanttObjectShow)m_GanttObjectShowList[k]).ThisGanttObject == objRelation.RelationObject)
+						{
 							pre = (GanttObjectShow)m_GanttObjectShowList[k];
+							break;
+						}
 					}
 					if(pre == null)
 						continue;

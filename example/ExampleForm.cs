@@ -82,7 +82,8 @@ namespace Example
 
 		private void gantt_SelectRowDoubleClick(object sender, EventArgs e)
 		{
-			Console.WriteLine("行双击：" + gantt.SelectGanttObject.ObjectName);
+			if(gantt.SelectGanttObject != null)
+				Console.WriteLine("行双击：" + gantt.SelectGanttObject.ObjectName);
 		}
 
 		private void gantt_SelectGanttItemDoubleClick(object sender, EventArgs e)

@@ -113,7 +113,9 @@ namespace EltalioTests
 				Ui.Call(popup, "ctlDate_DateSelected", calendar, new DateRangeEventArgs(chosen, chosen));
 			});
 			Ui.Call(picker, "button1_Click", null, EventArgs.Empty);
+			bool enabled = host.Enabled;
 			host.Dispose();
+			Assert.True(enabled);
 			Assert.Equal(new DateTime(2024, 3, 15), shown);
 			Assert.Equal(expected, opened);
 			Assert.Equal("2024/04/02", picker.Value);

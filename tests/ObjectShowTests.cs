@@ -57,6 +57,7 @@ namespace EltalioTests
 					s.Panel("palGanttTable").Paint += delegate { painted |= 1; };
 					s.Panel("palGanttOP").Paint += delegate { painted |= 2; };
 				});
+				Assert.True(s.Host.Enabled);
 				Assert.Equal("2024-03-08", shown);
 				Assert.Null(message);
 				Assert.Equal(2, dialog.ModifyStyle);

@@ -1427,7 +1427,7 @@ namespace Eltalio.NGantt
 						GanttObjectShow nos = (GanttObjectShow)m_GanttObjecTableShowList[i];
 						if( e.X >= nos.PlanLeft & e.X < nos.PlanLeft + nos.PlanWidth & e.Y >= nos.PlanTop & e.Y < nos.PlanTop + GanttObjectStyle.RowHeight)
 						{
-							if(e.Button == MouseButtons.Left & e.Clicks == 1)
+							if(e.Clicks == 1)
 							{
 								// The previously selected row is repainted in its normal style
 								// directly on a CreateGraphics surface, rather than by refreshing

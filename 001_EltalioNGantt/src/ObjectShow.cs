@@ -560,12 +560,12 @@ namespace Eltalio.NGantt
 			InitRelation();
 		}
 		/// <summary>
-		/// The dialog is disposed directly rather than given a DialogResult, so callers read the
+		/// The dialog is closed directly rather than given a DialogResult, so callers read the
 		/// changes from the GanttObject and ModifyStyle.
 		/// </summary>
 		private void btnNormalExit_Click(object sender, System.EventArgs e)
 		{
-			this.Dispose();
+			this.Close();
 		}
 		private void InitGeneral()
 		{

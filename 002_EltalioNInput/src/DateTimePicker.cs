@@ -90,9 +90,9 @@ namespace Eltalio.NInput
 		private void ctlDate_DateSelected(object sender, System.Windows.Forms.DateRangeEventArgs e)
 		{
 			m_SelectDateTime = this.ctlDate.SelectionStart; 
-			// Disposing closes the modal dialog; the caller still reads SelectDateTime afterwards,
+			// Closing ends the modal dialog; the caller still reads SelectDateTime afterwards,
 			// as it is a plain field.
-			this.Dispose();
+			this.Close();
 		}
 
 		private void DateTimePicker_Load(object sender, System.EventArgs e)

@@ -164,6 +164,15 @@ namespace EltalioTests
 		{
 			using(Sample s = new Sample())
 			{
+				// 未选中任何行时右击叶任务：选中它，菜单不含展开、收缩
+				ContextMenu menu = Ui.Get<ContextMenu>(s.Gantt, "PopMenu");
+				EventHandler hide = delegate { s.Gantt.BeginInvoke((MethodInvoker)delegate { Ui.Call(menu, "Hide"); }); };
+				menu.Popup += hide;
+				s.Mouse("GanttTable", "Down", MouseButtons.Right, 1, 10, 65);
+				menu.Popup -= hide;
+				Assert.Same(s.A, s.Gantt.SelectGanttObject);
+				Assert.False(s.Menu("PopMenuItem1").Visible);
+
 				s.Mouse("GanttTable", "Down", MouseButtons.Left, 1, 10, 45);
 				Assert.Same(s.P, s.Gantt.SelectGanttObject);
 				s.Menu("PopMenuItem2").PerformClick();
@@ -185,6 +194,8 @@ namespace EltalioTests
 				s.Gantt.SelectRowDoubleClick += delegate { row = s.Gantt.SelectGanttObject; };
 				s.Gantt.SelectGanttItemDoubleClick += delegate(object sender, EventArgs e) { item = sender; };
 
+				// 先由属性选中，再点另一行
+				s.Gantt.SelectGanttObject = s.A;
 				s.Mouse("GanttTable", "Down", MouseButtons.Left, 1, 200, 85);
 				Assert.Same(s.B, s.Gantt.SelectGanttObject);
 				s.Mouse("GanttTable", "Up", MouseButtons.Left, 2, 200, 85);
@@ -229,8 +240,11 @@ namespace EltalioTests
 		{
 			using(Sample s = new Sample())
 			{
+				// A 的实际日期是基准年的占位值，P 的实际开工取 B 的
+				s.A.ActualStartDate = s.A.ActualEndDate = new DateTime(1900, 1, 1);
 				GanttObjectShow a = s.Bar(s.A);
 				s.Drag("GanttOP", a.PlanLeft + 40, a.PlanTop + 4, a.PlanLeft + 85);
+				Assert.Equal(new DateTime(2024, 3, 8), s.P.ActualStartDate);
 				Assert.Equal(new DateTime(2024, 3, 6), s.A.PlanStartDate);
 				Assert.Equal(new DateTime(2024, 3, 10), s.A.PlanEndDate);
 				Assert.Equal(new DateTime(2024, 3, 6), s.P.PlanStartDate);

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using Eltalio.NInput;
 using Xunit;
@@ -30,8 +31,12 @@ namespace EltalioTests
 			Assert.True(Refused(box, '.'));
 			Assert.False(Refused(box, '4'));
 			box.Text = "3.14";
+			box.SelectionStart = 4;
 			Assert.True(Refused(box, '5'));
 			Assert.False(Refused(box, (char)8));
+			// 小数位已满时整数部分仍可输入
+			box.SelectionStart = 1;
+			Assert.False(Refused(box, '5'));
 
 			box.DecimalPlaces = 0;
 			box.Text = "3";
@@ -50,6 +55,21 @@ namespace EltalioTests
 			Assert.Equal(0m, box.Value);
 			box.Text = "1.2.3";
 			Assert.Equal(0m, box.Value);
+
+			// 以逗号为小数点的区域设置下，点仍是小数点
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				box.Text = "2.5";
+				Assert.Equal(2.5m, box.Value);
+				box.Value = 2.345m;
+				Assert.Equal("2.34", box.Text);
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 	}
 
@@ -114,11 +134,26 @@ namespace EltalioTests
 			});
 			Ui.Call(picker, "button1_Click", null, EventArgs.Empty);
 			bool enabled = host.Enabled;
+			string[] values = { picker.Value, null };
+
+			// 日期框为空时日历从今天打开，选中的日期照样写回
+			picker.Value = "";
+			DateTime today = DateTime.MinValue;
+			Timer pick = Ui.OnModal("DateTimePicker", delegate(Form f)
+			{
+				today = ((Eltalio.NInput.DateTimePicker)f).SelectDateTime;
+				Ui.Get<MonthCalendar>(f, "ctlDate").SetDate(chosen);
+				Ui.Call(f, "ctlDate_DateSelected", null, new DateRangeEventArgs(chosen, chosen));
+			});
+			Ui.Call(picker, "button1_Click", null, EventArgs.Empty);
+			pick.Stop();
+			values[1] = picker.Value;
 			host.Dispose();
 			Assert.True(enabled);
 			Assert.Equal(new DateTime(2024, 3, 15), shown);
 			Assert.Equal(expected, opened);
-			Assert.Equal("2024/04/02", picker.Value);
+			Assert.Equal(DateTime.Today, today);
+			Assert.Equal(new string[] { "2024/04/02", "2024/04/02" }, values);
 		}
 	}
 

@@ -69,6 +69,18 @@ namespace EltalioTests
 				Assert.Equal(16, s.P.PlanWorkDays);
 				Assert.Equal(44.5f, s.P.PlanWorkTime);
 				Assert.Equal(320, s.Bar(s.A).PlanWidth);
+
+				// 清空 B 的实际日期，P 的实际日期随之重算
+				s.P.ActualStartDate = s.B.ActualStartDate;
+				dialog = OpenDialog(s, 2, delegate(ObjectShow f)
+				{
+					Ui.Get<DateTimePickerU>(f, "datActualStart").Value = "";
+					Ui.Get<DateTimePickerU>(f, "datActualEnd").Value = "";
+					message = Sure(f);
+				});
+				Assert.Null(message);
+				Assert.Equal(2, dialog.ModifyStyle);
+				Assert.Equal(1, s.P.ActualStartDate.Year);
 			}
 		}
 

@@ -1497,6 +1497,12 @@ namespace Eltalio.NGantt
 			{
 				throw new Exception(er.Message);
 			}
+			finally
+			{
+				// The surface made in this handler is released when it ends.
+				if(myGraphics != null) myGraphics.Dispose();
+				myGraphics = null;
+			}
 			
 		}
 
@@ -1589,6 +1595,7 @@ namespace Eltalio.NGantt
 		private void DrawTitle(System.Windows.Forms.PaintEventArgs e)
 		{
 			int j , m , k , n;
+			Font TitleFont = new Font("Tahoma", 8.0F, FontStyle.Regular);
 
 			if(CalendarStyle == GanttCalendarStyle.Day)
 			{
@@ -1599,7 +1606,7 @@ namespace Eltalio.NGantt
 				k = (int)m_CurrentDay.DayOfWeek;
 				// Labels the week that contains the current day. It starts at the preceding
 				// Sunday, drawn at a negative x so only its visible part shows.
-				e.Graphics.DrawString(m_CurrentDay.AddDays(-k).ToShortDateString() , new Font("Tahoma", 8.0F, FontStyle.Regular), solidBrush , new RectangleF(m_CalendarDayWidth * (-k) + 2 , 2 , m_CalendarDayWidth * 7 , m_CalendarMidHeight) , drawFormat);
+				e.Graphics.DrawString(m_CurrentDay.AddDays(-k).ToShortDateString() , TitleFont , solidBrush , new RectangleF(m_CalendarDayWidth * (-k) + 2 , 2 , m_CalendarDayWidth * 7 , m_CalendarMidHeight) , drawFormat);
 				for(n = 0 ;n<m ; n++)
 				{
 					// In Day style, Sundays get a full-height divider and a date label in the top
@@ -1608,7 +1615,7 @@ namespace Eltalio.NGantt
 					{
 						//画日期
 						e.Graphics.DrawLine( penTableTitle , m_CalendarDayWidth * n, 0, m_CalendarDayWidth * n, m_CalendarTitleHeight);
-						e.Graphics.DrawString(m_CurrentDay.AddDays(n).ToShortDateString() , new Font("Tahoma", 8.0F, FontStyle.Regular), solidBrush , new RectangleF(m_CalendarDayWidth * n + 2 , 2 , m_CalendarDayWidth * 7 , m_CalendarMidHeight) , drawFormat);
+						e.Graphics.DrawString(m_CurrentDay.AddDays(n).ToShortDateString() , TitleFont , solidBrush , new RectangleF(m_CalendarDayWidth * n + 2 , 2 , m_CalendarDayWidth * 7 , m_CalendarMidHeight) , drawFormat);
 					}
 					else
 					{
@@ -1617,7 +1624,7 @@ namespace Eltalio.NGantt
 				
 					//画天
 					j = m_CurrentDay.AddDays(n).Day;
-					e.Graphics.DrawString(j.ToString() , new Font("Tahoma", 8.0F, FontStyle.Regular), solidBrush , new RectangleF(m_CalendarDayWidth * n + 2 , 2 + m_CalendarMidHeight , m_CalendarDayWidth , m_CalendarMidHeight) , drawFormat);
+					e.Graphics.DrawString(j.ToString() , TitleFont , solidBrush , new RectangleF(m_CalendarDayWidth * n + 2 , 2 + m_CalendarMidHeight , m_CalendarDayWidth , m_CalendarMidHeight) , drawFormat);
 				}
 			}
 
@@ -1631,9 +1638,9 @@ namespace Eltalio.NGantt
 				// month and week containing the current day are labelled from their start, drawn
 				// off-screen to the left.
 				if(m_CurrentDay.Day != 1)
-					e.Graphics.DrawString(m_CurrentDay.AddDays(-j+1).ToShortDateString() , new Font("Tahoma", 8.0F, FontStyle.Regular), solidBrush , new RectangleF(m_CalendarDayWidth * (-j) + 2 , 2 , m_CalendarDayWidth * 4 * 7 , m_CalendarMidHeight) , drawFormat);
+					e.Graphics.DrawString(m_CurrentDay.AddDays(-j+1).ToShortDateString() , TitleFont , solidBrush , new RectangleF(m_CalendarDayWidth * (-j) + 2 , 2 , m_CalendarDayWidth * 4 * 7 , m_CalendarMidHeight) , drawFormat);
 				if(k != 0)
-					e.Graphics.DrawString(m_CurrentDay.AddDays(-k).Day.ToString() , new Font("Tahoma", 8.0F, FontStyle.Regular), solidBrush , new RectangleF(m_CalendarDayWidth * (-k) + 2 , 2 + m_CalendarMidHeight, m_CalendarDayWidth * 7 , m_CalendarMidHeight) , drawFormat);
+					e.Graphics.DrawString(m_CurrentDay.AddDays(-k).Day.ToString() , TitleFont , solidBrush , new RectangleF(m_CalendarDayWidth * (-k) + 2 , 2 + m_CalendarMidHeight, m_CalendarDayWidth * 7 , m_CalendarMidHeight) , drawFormat);
 
 				for(n = 0 ;n<m ; n++)
 				{
@@ -1641,12 +1648,12 @@ namespace Eltalio.NGantt
 					{
 						e.Graphics.DrawLine( penTableTitle , m_CalendarDayWidth * n, m_CalendarMidHeight, m_CalendarDayWidth * n, m_CalendarTitleHeight);
 						j = m_CurrentDay.AddDays(n).Day;
-						e.Graphics.DrawString(j.ToString() , new Font("Tahoma", 8.0F, FontStyle.Regular), solidBrush , new RectangleF(m_CalendarDayWidth * n + 2 , 2 + m_CalendarMidHeight , m_CalendarDayWidth * 7 , m_CalendarMidHeight) , drawFormat);
+						e.Graphics.DrawString(j.ToString() , TitleFont , solidBrush , new RectangleF(m_CalendarDayWidth * n + 2 , 2 + m_CalendarMidHeight , m_CalendarDayWidth * 7 , m_CalendarMidHeight) , drawFormat);
 					}
 					if(m_CurrentDay.AddDays(n).Day == 1)
 					{
 						e.Graphics.DrawLine( penTableTitle , m_CalendarDayWidth * n, 0, m_CalendarDayWidth * n, m_CalendarMidHeight);
-						e.Graphics.DrawString(m_CurrentDay.AddDays(n).ToShortDateString() , new Font("Tahoma", 8.0F, FontStyle.Regular), solidBrush , new RectangleF(m_CalendarDayWidth * n + 2 , 2 , m_CalendarDayWidth * 4 * 7 , m_CalendarMidHeight) , drawFormat);
+						e.Graphics.DrawString(m_CurrentDay.AddDays(n).ToShortDateString() , TitleFont , solidBrush , new RectangleF(m_CalendarDayWidth * n + 2 , 2 , m_CalendarDayWidth * 4 * 7 , m_CalendarMidHeight) , drawFormat);
 					}
 				}
 			}
@@ -1662,9 +1669,9 @@ namespace Eltalio.NGantt
 				// current year and month are labelled from their first day, drawn at a negative
 				// offset.
 				if(m_CurrentDay.DayOfYear != 1)
-					e.Graphics.DrawString(m_CurrentDay.AddDays(-m+1).ToShortDateString() , new Font("Tahoma", 8.0F, FontStyle.Regular), solidBrush , new RectangleF(m_CalendarDayWidth * (-m) + 2 , 2 , m_CalendarDayWidth * 12 * 31 , m_CalendarMidHeight) , drawFormat);
+					e.Graphics.DrawString(m_CurrentDay.AddDays(-m+1).ToShortDateString() , TitleFont , solidBrush , new RectangleF(m_CalendarDayWidth * (-m) + 2 , 2 , m_CalendarDayWidth * 12 * 31 , m_CalendarMidHeight) , drawFormat);
 				if(m_CurrentDay.Day != 1)
-					e.Graphics.DrawString(m_CurrentDay.AddDays(-j+1).Month.ToString() , new Font("Tahoma", 8.0F, FontStyle.Regular), solidBrush , new RectangleF(m_CalendarDayWidth * (-j+1) + 2 , 2 + m_CalendarMidHeight, m_CalendarDayWidth * 30 , m_CalendarMidHeight) , drawFormat);
+					e.Graphics.DrawString(m_CurrentDay.AddDays(-j+1).Month.ToString() , TitleFont , solidBrush , new RectangleF(m_CalendarDayWidth * (-j+1) + 2 , 2 + m_CalendarMidHeight, m_CalendarDayWidth * 30 , m_CalendarMidHeight) , drawFormat);
 
 				for(m = 0 ;m<n ; m++)
 				{
@@ -1674,18 +1681,19 @@ namespace Eltalio.NGantt
 						e.Graphics.DrawLine( penTableTitle , m_CalendarDayWidth * m, m_CalendarMidHeight, m_CalendarDayWidth * m, m_CalendarTitleHeight);
 						//绘制字符
 						j = m_CurrentDay.AddDays(m).Month;
-						e.Graphics.DrawString(j.ToString() , new Font("Tahoma", 8.0F, FontStyle.Regular), solidBrush , new RectangleF(m_CalendarDayWidth * m + 2 , 2 + m_CalendarMidHeight , m_CalendarDayWidth * 30 , m_CalendarMidHeight) , drawFormat);
+						e.Graphics.DrawString(j.ToString() , TitleFont , solidBrush , new RectangleF(m_CalendarDayWidth * m + 2 , 2 + m_CalendarMidHeight , m_CalendarDayWidth * 30 , m_CalendarMidHeight) , drawFormat);
 					}
 					if(m_CurrentDay.AddDays(m).DayOfYear == 1)
 					{
 						//画上面的分隔符
 						e.Graphics.DrawLine( penTableTitle , m_CalendarDayWidth * m, 0, m_CalendarDayWidth * m, m_CalendarMidHeight);
 						//绘制字符
-						e.Graphics.DrawString(m_CurrentDay.AddDays(m).ToShortDateString() , new Font("Tahoma", 8.0F, FontStyle.Regular), solidBrush , new RectangleF(m_CalendarDayWidth * m + 2 , 2 , m_CalendarDayWidth * 12 * 30 , m_CalendarMidHeight) , drawFormat);
+						e.Graphics.DrawString(m_CurrentDay.AddDays(m).ToShortDateString() , TitleFont , solidBrush , new RectangleF(m_CalendarDayWidth * m + 2 , 2 , m_CalendarDayWidth * 12 * 30 , m_CalendarMidHeight) , drawFormat);
 					}
 				}
 
 			}
+			TitleFont.Dispose();
 		}
 		
 		/// <summary>
@@ -2102,6 +2110,12 @@ namespace Eltalio.NGantt
 			{
 				throw new Exception(er.Message);
 			}
+			finally
+			{
+				// The surface made in this handler is released when it ends.
+				if(myGraphics != null) myGraphics.Dispose();
+				myGraphics = null;
+			}
 		}
 
 		/// <summary>
@@ -2236,13 +2250,13 @@ namespace Eltalio.NGantt
                     if (go.PlanEndDate.Year > baseYear)
                         pEnd = go.PlanEndDate;
 
-                // When the running actual start is still unset (year before baseYear), the first
-                // sibling with a real actual start replaces it. This way an unset seed cannot win
-                // the "earliest" comparison below.
-                if (go.ActualStartDate.Year > baseYear && aStart.Year < baseYear)
+                // When the running actual start is still unset (year of baseYear or earlier), the
+                // first sibling with a real actual start replaces it. This way an unset seed cannot
+                // win the "earliest" comparison below.
+                if (go.ActualStartDate.Year > baseYear && aStart.Year <= baseYear)
                     aStart = go.ActualStartDate;
 
-                if (go.ActualEndDate.Year > baseYear && aEnd.Year < baseYear)
+                if (go.ActualEndDate.Year > baseYear && aEnd.Year <= baseYear)
                     aEnd = go.ActualEndDate;
 
                 // Among set actual starts, the earliest wins. Unset ones are skipped by the year

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace Eltalio.NGantt
@@ -600,7 +601,7 @@ namespace Eltalio.NGantt
 				else
 					datPlanEnd.Value = "";
 				txtPlanWorkDays.Text = m_GanttObject.PlanWorkDays.ToString();
-				txtPlanWorkTime.Text = m_GanttObject.PlanWorkTime.ToString();
+				txtPlanWorkTime.Text = m_GanttObject.PlanWorkTime.ToString(CultureInfo.InvariantCulture);
 				if(m_GanttObject.ActualStartDate.Year > 1900)
 					datActualStart.Value = m_GanttObject.ActualStartDate.ToString(m_DateFormat);
 				else
@@ -610,7 +611,7 @@ namespace Eltalio.NGantt
 				else
 					datActualEnd.Value = "";
 				txtActualWorkDays.Text = m_GanttObject.ActualWorkDays.ToString();
-				txtActualWorkTime.Text = m_GanttObject.ActualWorkTime.ToString();
+				txtActualWorkTime.Text = m_GanttObject.ActualWorkTime.ToString(CultureInfo.InvariantCulture);
 				if(m_GanttObject.CompleteSign == "1")
 					chkCompleteSign.Checked = true;
 				else
@@ -775,12 +776,12 @@ namespace Eltalio.NGantt
 					m_GanttObject.PlanWorkDays = Convert.ToInt32(txtPlanWorkDays.Text);
 					m_ModifyStyle = 2;
 				}
-				// The hours are rounded to two decimals before comparing, so a value that rounds
-				// to the stored hours is not treated as a change.
-				if(m_GanttObject.PlanWorkTime != Math.Round(Convert.ToSingle(txtPlanWorkTime.Text.Trim()),2))
+				// The hours are rounded to two decimals and back to float before comparing, so a
+				// value that rounds to the stored hours is not treated as a change.
+				if(m_GanttObject.PlanWorkTime != Convert.ToSingle(Math.Round(Convert.ToSingle(txtPlanWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2)))
 				{
-					PlanTimeOffset = Convert.ToSingle(Math.Round(Convert.ToSingle(txtPlanWorkTime.Text.Trim()),2)) - m_GanttObject.PlanWorkTime;
-					m_GanttObject.PlanWorkTime = Convert.ToSingle(Math.Round(Convert.ToSingle(txtPlanWorkTime.Text.Trim()),2));
+					PlanTimeOffset = Convert.ToSingle(Math.Round(Convert.ToSingle(txtPlanWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2)) - m_GanttObject.PlanWorkTime;
+					m_GanttObject.PlanWorkTime = Convert.ToSingle(Math.Round(Convert.ToSingle(txtPlanWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2));
 					m_ModifyStyle = 2;
 				}
 				if(datActualStart.Value.Trim() != "")
@@ -791,7 +792,10 @@ namespace Eltalio.NGantt
 						m_ModifyStyle = 2;
 					}
 				}else if(m_GanttObject.ActualStartDate.Year > baseYear)
+				{
 					m_GanttObject.ActualStartDate = Convert.ToDateTime("0001.1.1");
+					m_ModifyStyle = 2;
+				}
 				if(datActualEnd.Value.Trim() != "")
 				{
 					if(m_GanttObject.ActualEndDate != Convert.ToDateTime(datActualEnd.Value))
@@ -800,7 +804,10 @@ namespace Eltalio.NGantt
 						m_ModifyStyle = 2;
 					}
 				}else if(m_GanttObject.ActualEndDate.Year > baseYear)
+				{
 					m_GanttObject.ActualEndDate = Convert.ToDateTime("0001.1.1");
+					m_ModifyStyle = 2;
+				}
 				if(datActualStart.Value.Trim() != "" && datActualEnd.Value.Trim() != "")
 				{
 					ts = Convert.ToDateTime(datActualEnd.Value).Subtract(Convert.ToDateTime(datActualStart.Value));
@@ -813,10 +820,10 @@ namespace Eltalio.NGantt
 					m_GanttObject.ActualWorkDays = Convert.ToInt32(txtActualWorkDays.Text); 
             	    m_ModifyStyle = 2;
 				}
-				if(m_GanttObject.ActualWorkTime != Math.Round(Convert.ToSingle(txtActualWorkTime.Text.Trim()),2))
+				if(m_GanttObject.ActualWorkTime != Convert.ToSingle(Math.Round(Convert.ToSingle(txtActualWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2)))
 				{
-					ActualTimeOffset = Convert.ToSingle(Math.Round(Convert.ToSingle(txtActualWorkTime.Text.Trim()),2)) - m_GanttObject.ActualWorkTime;
-					m_GanttObject.ActualWorkTime = Convert.ToSingle(Math.Round(Convert.ToSingle(txtActualWorkTime.Text.Trim()),2)); 
+					ActualTimeOffset = Convert.ToSingle(Math.Round(Convert.ToSingle(txtActualWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2)) - m_GanttObject.ActualWorkTime;
+					m_GanttObject.ActualWorkTime = Convert.ToSingle(Math.Round(Convert.ToSingle(txtActualWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2)); 
             		m_ModifyStyle = 2;
 				}
 

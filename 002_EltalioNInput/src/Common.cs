@@ -26,24 +26,24 @@ namespace Eltalio.NInput
   
 
 			mScreen = Screen.GetWorkingArea(mObject);	
-			Screen	mCurrentScreen = Screen.PrimaryScreen;
+			Screen	mCurrentScreen = Screen.FromControl(mObject);
 		
 			mScreen = mCurrentScreen.WorkingArea;
 		    
 			// If the form would run past the bottom of the working area it opens above the field,
 			// and if that goes above the top it is centred vertically.
-			if ((Point_Left.Y + mObject.Height + mForm.Height)	>	mScreen.Height)
+			if ((Point_Left.Y + mObject.Height + mForm.Height)	>	mScreen.Bottom)
 			{
 				mRect.Y = Point_Left.Y - mForm.Height ;
-				if (mRect.Y < 0) mRect.Y = (mScreen.Height - mForm.Height)/2;
+				if (mRect.Y < mScreen.Top) mRect.Y = mScreen.Top + (mScreen.Height - mForm.Height)/2;
 			}
 			else
 				mRect.Y = Point_Left.Y + mObject.Height ;
 		
 			// When the form would overflow on the right, its right edge is aligned with the
 			// working area's right edge.
-			if ((Point_Left.X + mForm.Width)	>	mScreen.Width)
-				mRect.X = mScreen.Width - mForm.Width ;
+			if ((Point_Left.X + mForm.Width)	>	mScreen.Right)
+				mRect.X = mScreen.Right - mForm.Width ;
 			else
 				mRect.X = Point_Left.X;
 

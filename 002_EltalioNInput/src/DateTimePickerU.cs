@@ -126,14 +126,16 @@ namespace Eltalio.NInput
 			try
 			{
 				DateTimePicker DateForm = new DateTimePicker();
-				// Only text that passes CheckDate seeds the calendar; otherwise it opens on today.
-				if (CheckDate()) DateForm.SelectDateTime = Convert.ToDateTime(this.DateBox.Text);
+				// Only non-empty text that passes CheckDate seeds the calendar; otherwise it opens on
+				// today.
+				if (CheckDate() && this.DateBox.Text.Trim() != "") DateForm.SelectDateTime = Convert.ToDateTime(this.DateBox.Text);
 				System.Drawing.Point mPoint = Common.FormClientScreen(this.DateBox,DateForm);
 				DateForm.FormLocation = mPoint;
 				DateForm.ShowDialog();
 				// Closing the picker without choosing still writes back the date it opened on, in
 				// DateFormat.
 				this.DateBox.Text = DateForm.SelectDateTime.ToString(this.m_DateFormat); 
+				DateForm.Dispose();
 				this.DateBox.Focus();
 			}
 			catch
@@ -171,7 +173,7 @@ namespace Eltalio.NInput
 						if (this.DateBox.Text.Trim().Length == 8)
 						{
 							string StrTemp;
-							StrTemp = this.DateBox.Text.Substring(0,4) + "-" + this.DateBox.Text.Substring(4,2) + "-" + this.DateBox.Text.Substring(6,2);
+							StrTemp = this.DateBox.Text.Trim().Substring(0,4) + "-" + this.DateBox.Text.Trim().Substring(4,2) + "-" + this.DateBox.Text.Trim().Substring(6,2);
 							dtTemp = Convert.ToDateTime(StrTemp);
 						}
 						else

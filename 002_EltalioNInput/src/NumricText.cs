@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms ; 
 
 using Eltalio.NInput;
@@ -29,8 +30,8 @@ namespace Eltalio.NInput
 			{
 				try
 				{
-					// Empty or unparsable text reads as 0.
-					m_Value = Convert.ToDecimal(this.Text.Trim());
+					// Empty or unparsable text reads as 0. The dot is always the decimal point.
+					m_Value = Convert.ToDecimal(this.Text.Trim(), CultureInfo.InvariantCulture);
 					return m_Value;
 				}
 				catch
@@ -44,7 +45,7 @@ namespace Eltalio.NInput
 				{
 					// Math.Round on decimal rounds halves to even, so with 2 places 2.345 shows as
 					// 2.34.
-					this.Text = Convert.ToString(Math.Round(value,m_DecimalPlaces));
+					this.Text = Convert.ToString(Math.Round(value,m_DecimalPlaces), CultureInfo.InvariantCulture);
 					m_Value = value;
 				}
 				catch
@@ -108,15 +109,20 @@ namespace Eltalio.NInput
 					if (e.KeyChar.ToString() != "-" && e.KeyChar !=8)
 						e.Handled = true;
 
-			// A dot is refused when DecimalPlaces is 0 or the text already holds one after its
-			// first character.
+			// A dot is refused when DecimalPlaces is 0 or the text already holds one.
 			if (e.KeyChar.ToString() == ".")
-				if (this.Text.IndexOfAny(SplitDot) > 0 || m_DecimalPlaces == 0)
+				if (this.Text.IndexOfAny(SplitDot) >= 0 || m_DecimalPlaces == 0)
+					e.Handled = true;
+
+			// A minus is only taken as the first character, and only once.
+			if (e.KeyChar.ToString() == "-")
+				if (this.SelectionStart > 0 || (this.Text.StartsWith("-") && this.SelectionLength == 0))
 					e.Handled = true;
 
 			// Once the part after the dot has DecimalPlaces digits, every key but backspace is
-			// refused wherever the caret is, so with 2 places "3.14" takes nothing more.
-			if(this.Text.IndexOfAny(SplitDot) >= 0)
+			// refused while the caret stands after the dot with nothing selected, so with 2 places
+			// "3.14" takes nothing more at its end.
+			if(this.Text.IndexOfAny(SplitDot) >= 0 && this.SelectionLength == 0 && this.SelectionStart > this.Text.IndexOf('.'))
 				if (this.Text.Split('.')[1].Length >= m_DecimalPlaces && e.KeyChar !=8) 
 					e.Handled = true;
 	

@@ -778,10 +778,11 @@ namespace Eltalio.NGantt
 				}
 				// The hours are rounded to two decimals and back to float before comparing, so a
 				// value that rounds to the stored hours is not treated as a change.
-				if(m_GanttObject.PlanWorkTime != Convert.ToSingle(Math.Round(Convert.ToSingle(txtPlanWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2)))
+				float fltPlanWorkTime = Convert.ToSingle(Math.Round(Convert.ToSingle(txtPlanWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2));
+				if(m_GanttObject.PlanWorkTime != fltPlanWorkTime)
 				{
-					PlanTimeOffset = Convert.ToSingle(Math.Round(Convert.ToSingle(txtPlanWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2)) - m_GanttObject.PlanWorkTime;
-					m_GanttObject.PlanWorkTime = Convert.ToSingle(Math.Round(Convert.ToSingle(txtPlanWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2));
+					PlanTimeOffset = fltPlanWorkTime - m_GanttObject.PlanWorkTime;
+					m_GanttObject.PlanWorkTime = fltPlanWorkTime;
 					m_ModifyStyle = 2;
 				}
 				if(datActualStart.Value.Trim() != "")
@@ -820,10 +821,11 @@ namespace Eltalio.NGantt
 					m_GanttObject.ActualWorkDays = Convert.ToInt32(txtActualWorkDays.Text); 
             	    m_ModifyStyle = 2;
 				}
-				if(m_GanttObject.ActualWorkTime != Convert.ToSingle(Math.Round(Convert.ToSingle(txtActualWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2)))
+				float fltActualWorkTime = Convert.ToSingle(Math.Round(Convert.ToSingle(txtActualWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2));
+				if(m_GanttObject.ActualWorkTime != fltActualWorkTime)
 				{
-					ActualTimeOffset = Convert.ToSingle(Math.Round(Convert.ToSingle(txtActualWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2)) - m_GanttObject.ActualWorkTime;
-					m_GanttObject.ActualWorkTime = Convert.ToSingle(Math.Round(Convert.ToSingle(txtActualWorkTime.Text.Trim(), CultureInfo.InvariantCulture),2)); 
+					ActualTimeOffset = fltActualWorkTime - m_GanttObject.ActualWorkTime;
+					m_GanttObject.ActualWorkTime = fltActualWorkTime; 
             		m_ModifyStyle = 2;
 				}
 

@@ -122,7 +122,7 @@ namespace Eltalio.NInput
 			// Once the part after the dot has DecimalPlaces digits, every key but backspace is
 			// refused while the caret stands after the dot with nothing selected, so with 2 places
 			// "3.14" takes nothing more at its end.
-			if(this.Text.IndexOfAny(SplitDot) >= 0 && this.SelectionLength == 0 && this.SelectionStart > this.Text.IndexOf('.'))
+			if(this.Text.IndexOfAny(SplitDot) >= 0 && this.SelectionLength == 0 && this.SelectionStart > this.Text.IndexOfAny(SplitDot))
 				if (this.Text.Split('.')[1].Length >= m_DecimalPlaces && e.KeyChar !=8) 
 					e.Handled = true;
 	

@@ -1839,7 +1839,6 @@ namespace Eltalio.NGantt
 				PreHScrollValue = e.NewValue;
 			}
 
-			m_CurrentDay = m_CurrentDay;
 			palGanttOP.Refresh();
 		}
 

@@ -1956,9 +1956,9 @@ namespace Eltalio.NGantt
 							{
 								if(ngos.ThisGanttObject.ObjectStyle == ObjectStyles.Marker)
 								{
-									// doType values 1 to 3 here match MovingType MoveToLeft,
-									// MoveToRight and WholeMove. The switch in MouseMove and
-									// MouseUp uses these raw numbers.
+									// doType holds MovingType MoveToLeft, MoveToRight or
+									// WholeMove as an int, which the switch in MouseMove and
+									// MouseUp reads.
 									doType = (int)MovingType.WholeMove;
 									this.Cursor = Cursors.NoMoveHoriz;
 								}
@@ -2021,7 +2021,7 @@ namespace Eltalio.NGantt
 				{
 					switch(doType)
 					{
-						case 1:
+						case (int)MovingType.MoveToLeft:
 							if(e.X < MouseP.X)
 							{
 								int m = MouseP.X - e.X;
@@ -2042,7 +2042,7 @@ namespace Eltalio.NGantt
 							}
 							break;
 
-						case 2:
+						case (int)MovingType.MoveToRight:
 							if(e.X > MouseP.X)
 							{
 								int m = e.X - MouseP.X;
@@ -2060,7 +2060,7 @@ namespace Eltalio.NGantt
 								panelMove.Visible = true;
 							}
 							break;
-						case 3:
+						case (int)MovingType.WholeMove:
 							if(e.X < MouseP.X)
 							{
 								int m = MouseP.X - e.X;
@@ -2126,7 +2126,7 @@ namespace Eltalio.NGantt
 			{
 				switch(doType)
 				{
-					case 1:
+					case (int)MovingType.MoveToLeft:
 						if(e.X < MouseP.X)
 						{
 							// Converts the drag distance in pixels to whole days, truncating
@@ -2157,7 +2157,7 @@ namespace Eltalio.NGantt
 						}
 
 						break;
-					case 2:
+					case (int)MovingType.MoveToRight:
 						if(e.X > MouseP.X)
 						{
 							// Dragging the right edge right extends the planned end by whole days.
@@ -2183,7 +2183,7 @@ namespace Eltalio.NGantt
 							palGanttTable.Refresh();
 						}
 						break;
-					case 3:
+					case (int)MovingType.WholeMove:
 						if(e.X < MouseP.X)
 						{
 							// Whole-bar moves shift start and end by the same day count, so the

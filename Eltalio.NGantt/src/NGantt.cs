@@ -844,7 +844,6 @@ namespace Eltalio.NGantt
 			int Padding = 0;
 
 			SizeF DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_ObjectName , NormalFont);
-			Padding = Convert.ToInt32(DtaSize.Width);
 			// Centres the title in its column. A title wider than the column gets 1 px padding
 			// instead of a negative offset.
 			Padding = (m_TableColumnWidth_ObjectName - Convert.ToInt32(DtaSize.Width)) / 2;
@@ -855,7 +854,6 @@ namespace Eltalio.NGantt
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
 			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_PlanStartDate , NormalFont);
-			Padding = Convert.ToInt32(DtaSize.Width);
 			Padding = (m_TableColumnWidth_PlanStartDate - Convert.ToInt32(DtaSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_PlanStartDate , NormalFont , solidBrush , 
@@ -864,7 +862,6 @@ namespace Eltalio.NGantt
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
 			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_PlanEndDate , NormalFont);
-			Padding = Convert.ToInt32(DtaSize.Width);
 			Padding = (m_TableColumnWidth_PlanEndDate - Convert.ToInt32(DtaSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_PlanEndDate , NormalFont , solidBrush, 
@@ -873,7 +870,6 @@ namespace Eltalio.NGantt
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
 			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_PlanWorkTime , NormalFont);
-			Padding = Convert.ToInt32(DtaSize.Width);
 			Padding = (m_TableColumnWidth_PlanWorkTime - Convert.ToInt32(DtaSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_PlanWorkTime , NormalFont , solidBrush, 
@@ -882,7 +878,6 @@ namespace Eltalio.NGantt
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
 			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_ActualStratDate , NormalFont);
-			Padding = Convert.ToInt32(DtaSize.Width);
 			Padding = (m_TableColumnWidth_ActualStratDate - Convert.ToInt32(DtaSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_ActualStratDate , NormalFont , solidBrush, 
@@ -891,7 +886,6 @@ namespace Eltalio.NGantt
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
 			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_ActualEndDate , NormalFont);
-			Padding = Convert.ToInt32(DtaSize.Width);
 			Padding = (m_TableColumnWidth_ActualEndDate - Convert.ToInt32(DtaSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_ActualEndDate , NormalFont , solidBrush, 
@@ -900,7 +894,6 @@ namespace Eltalio.NGantt
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
 			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_ActualWorkTime , NormalFont);
-			Padding = Convert.ToInt32(DtaSize.Width);
 			Padding = (m_TableColumnWidth_ActualWorkTime - Convert.ToInt32(DtaSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_ActualWorkTime , NormalFont , solidBrush, 

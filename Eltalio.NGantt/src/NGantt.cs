@@ -843,58 +843,58 @@ namespace Eltalio.NGantt
 			int Left = 0;
 			int Padding = 0;
 
-			SizeF DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_ObjectName , NormalFont);
+			SizeF TitleSize = e.Graphics.MeasureString(this.m_TableColumnName_ObjectName , NormalFont);
 			// Centres the title in its column. A title wider than the column gets 1 px padding
 			// instead of a negative offset.
-			Padding = (m_TableColumnWidth_ObjectName - Convert.ToInt32(DtaSize.Width)) / 2;
+			Padding = (m_TableColumnWidth_ObjectName - Convert.ToInt32(TitleSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_ObjectName , NormalFont , solidBrush, 
 				new RectangleF(Left + Padding , 10 , m_TableColumnWidth_ObjectName - Padding , m_CalendarTitleHeight) , drawFormat);
 			Left += m_TableColumnWidth_ObjectName;
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
-			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_PlanStartDate , NormalFont);
-			Padding = (m_TableColumnWidth_PlanStartDate - Convert.ToInt32(DtaSize.Width)) / 2;
+			TitleSize = e.Graphics.MeasureString(this.m_TableColumnName_PlanStartDate , NormalFont);
+			Padding = (m_TableColumnWidth_PlanStartDate - Convert.ToInt32(TitleSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_PlanStartDate , NormalFont , solidBrush , 
 				new RectangleF(Left + Padding , 10 , m_TableColumnWidth_PlanStartDate - Padding , m_CalendarTitleHeight) , drawFormat);
 			Left += m_TableColumnWidth_PlanStartDate;
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
-			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_PlanEndDate , NormalFont);
-			Padding = (m_TableColumnWidth_PlanEndDate - Convert.ToInt32(DtaSize.Width)) / 2;
+			TitleSize = e.Graphics.MeasureString(this.m_TableColumnName_PlanEndDate , NormalFont);
+			Padding = (m_TableColumnWidth_PlanEndDate - Convert.ToInt32(TitleSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_PlanEndDate , NormalFont , solidBrush, 
 				new RectangleF(Left + Padding , 10 , m_TableColumnWidth_PlanEndDate - Padding , m_CalendarTitleHeight), drawFormat);
 			Left += m_TableColumnWidth_PlanEndDate;
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
-			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_PlanWorkTime , NormalFont);
-			Padding = (m_TableColumnWidth_PlanWorkTime - Convert.ToInt32(DtaSize.Width)) / 2;
+			TitleSize = e.Graphics.MeasureString(this.m_TableColumnName_PlanWorkTime , NormalFont);
+			Padding = (m_TableColumnWidth_PlanWorkTime - Convert.ToInt32(TitleSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_PlanWorkTime , NormalFont , solidBrush, 
 				new RectangleF(Left + Padding , 10 , m_TableColumnWidth_PlanWorkTime - Padding , m_CalendarTitleHeight), drawFormat);
 			Left += m_TableColumnWidth_PlanWorkTime;
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
-			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_ActualStratDate , NormalFont);
-			Padding = (m_TableColumnWidth_ActualStratDate - Convert.ToInt32(DtaSize.Width)) / 2;
+			TitleSize = e.Graphics.MeasureString(this.m_TableColumnName_ActualStratDate , NormalFont);
+			Padding = (m_TableColumnWidth_ActualStratDate - Convert.ToInt32(TitleSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_ActualStratDate , NormalFont , solidBrush, 
 				new RectangleF(Left + Padding , 10 , m_TableColumnWidth_ActualStratDate - Padding , m_CalendarTitleHeight), drawFormat);
 			Left += m_TableColumnWidth_ActualStratDate;
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
-			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_ActualEndDate , NormalFont);
-			Padding = (m_TableColumnWidth_ActualEndDate - Convert.ToInt32(DtaSize.Width)) / 2;
+			TitleSize = e.Graphics.MeasureString(this.m_TableColumnName_ActualEndDate , NormalFont);
+			Padding = (m_TableColumnWidth_ActualEndDate - Convert.ToInt32(TitleSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_ActualEndDate , NormalFont , solidBrush, 
 				new RectangleF(Left + Padding , 10 , m_TableColumnWidth_ActualEndDate - Padding , m_CalendarTitleHeight), drawFormat);
 			Left += m_TableColumnWidth_ActualEndDate;
 			e.Graphics.DrawLine( penTableTitle , Left , 0 , Left , this.m_CalendarTitleHeight - 1 );
 
-			DtaSize = e.Graphics.MeasureString(this.m_TableColumnName_ActualWorkTime , NormalFont);
-			Padding = (m_TableColumnWidth_ActualWorkTime - Convert.ToInt32(DtaSize.Width)) / 2;
+			TitleSize = e.Graphics.MeasureString(this.m_TableColumnName_ActualWorkTime , NormalFont);
+			Padding = (m_TableColumnWidth_ActualWorkTime - Convert.ToInt32(TitleSize.Width)) / 2;
 			Padding = (Padding <= 0) ? 1 : Padding;
 			e.Graphics.DrawString(m_TableColumnName_ActualWorkTime , NormalFont , solidBrush, 
 				new RectangleF(Left + Padding , 10 , m_TableColumnWidth_ActualWorkTime - Padding , m_CalendarTitleHeight), drawFormat);

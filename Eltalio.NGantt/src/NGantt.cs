@@ -1934,8 +1934,7 @@ namespace Eltalio.NGantt
 								ss += "实际完工：" + ngos.ThisGanttObject.ActualEndDate.ToString(m_DateFormat) ;
 								// CompleteSign equal to "1" marks the task as finished in the
 								// tooltip.
-								string ss1 = (ngos.ThisGanttObject.CompleteSign == "1" ? "   已完工" : "");
-								ss += ss1;
+								ss += (ngos.ThisGanttObject.CompleteSign == "1" ? "   已完工" : "");
 
 								// The tooltip is only reset when its text changes. Setting it
 								// again on every mouse move would restart the tooltip timing.
@@ -1988,8 +1987,7 @@ namespace Eltalio.NGantt
 								ss += "计划完工：" + ngos.ThisGanttObject.PlanEndDate.ToString(m_DateFormat) + "\r\n" ;
 								ss += "实际开工：" + ngos.ThisGanttObject.ActualStartDate.ToString(m_DateFormat) + "   工期：" + ngos.ThisGanttObject.ActualWorkTime + "\r\n" ;
 								ss += "实际完工：" + ngos.ThisGanttObject.ActualEndDate.ToString(m_DateFormat) ;
-								string ss1 = (ngos.ThisGanttObject.CompleteSign == "1" ? "   已完工" : "");
-								ss += ss1;
+								ss += (ngos.ThisGanttObject.CompleteSign == "1" ? "   已完工" : "");
 
 
 								if(myToolTip.GetToolTip(palGanttOP) != ss)

@@ -1414,7 +1414,7 @@ namespace Eltalio.NGantt
 				
 					myGraphics = palGanttTable.CreateGraphics();
 
-					GanttObjectShow ngo = null;
+					GanttObjectShow preNos = null;
 					for(int i = 0;i < m_GanttObjecTableShowList.Count ;i ++)
 					{
 						GanttObjectShow nos = (GanttObjectShow)m_GanttObjecTableShowList[i];
@@ -1432,17 +1432,17 @@ namespace Eltalio.NGantt
 										GanttObjectShow nos1 = (GanttObjectShow)m_GanttObjecTableShowList[j];
 										if(m_SelectGanttObject == nos1.ThisGanttObject)
 										{
-											ngo = nos1;
+											preNos = nos1;
 											break;
 										}
 									}
 
-									if(ngo != null)
+									if(preNos != null)
 									{
-										myGraphics.FillRectangle(this.BackColor_Brush , ngo.ThisGanttObject.Level * LevelWidth + 1, ngo.PlanTop + 2 , m_TableColumnWidth_ObjectName - ngo.ThisGanttObject.Level * LevelWidth - 1, GanttObjectStyle.RowHeight - 2);
-										myGraphics.DrawImage(NormalImage, ngo.ThisGanttObject.Level * LevelWidth + 2 , ngo.PlanTop + 5 );
-										myGraphics.DrawString(ngo.ThisGanttObject.ObjectName , NormalFont , solidBrush, 
-											new RectangleF(ngo.ThisGanttObject.Level * LevelWidth + 20, ngo.PlanTop + 5, m_TableColumnWidth_ObjectName - ngo.ThisGanttObject.Level * LevelWidth - 20, GanttObjectStyle.RowHeight) , drawFormat);
+										myGraphics.FillRectangle(this.BackColor_Brush , preNos.ThisGanttObject.Level * LevelWidth + 1, preNos.PlanTop + 2 , m_TableColumnWidth_ObjectName - preNos.ThisGanttObject.Level * LevelWidth - 1, GanttObjectStyle.RowHeight - 2);
+										myGraphics.DrawImage(NormalImage, preNos.ThisGanttObject.Level * LevelWidth + 2 , preNos.PlanTop + 5 );
+										myGraphics.DrawString(preNos.ThisGanttObject.ObjectName , NormalFont , solidBrush, 
+											new RectangleF(preNos.ThisGanttObject.Level * LevelWidth + 20, preNos.PlanTop + 5, m_TableColumnWidth_ObjectName - preNos.ThisGanttObject.Level * LevelWidth - 20, GanttObjectStyle.RowHeight) , drawFormat);
 									}
 
 								}

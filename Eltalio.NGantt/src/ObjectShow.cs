@@ -846,32 +846,32 @@ namespace Eltalio.NGantt
 		{
 			if(child.Parent == null)
 				return ;
-			DateTime tmpDateTime1 = child.PlanStartDate;
-			DateTime tmpDateTime2 = child.PlanEndDate;
-			DateTime tmpDateTime3 = child.ActualStartDate;
-			DateTime tmpDateTime4 = child.ActualEndDate;
+			DateTime dtPlanStart = child.PlanStartDate;
+			DateTime dtPlanEnd = child.PlanEndDate;
+			DateTime dtActualStart = child.ActualStartDate;
+			DateTime dtActualEnd = child.ActualEndDate;
 			for(int i=0;i < (child.Parent.Children).Count;i++)
 			{
 				GanttObject obj = (GanttObject)child.Parent.Children[i];
-				if(obj.PlanStartDate < tmpDateTime1)
+				if(obj.PlanStartDate < dtPlanStart)
 					if(obj.PlanStartDate.Year > baseYear)
-						tmpDateTime1 = obj.PlanStartDate;
-				if(obj.PlanEndDate > tmpDateTime2)
+						dtPlanStart = obj.PlanStartDate;
+				if(obj.PlanEndDate > dtPlanEnd)
 					if(obj.PlanEndDate.Year > baseYear)
-						tmpDateTime2 = obj.PlanEndDate;
+						dtPlanEnd = obj.PlanEndDate;
 				// Seeds the actual start from the first child that has one while the running value
 				// is still unset, so an unset start cannot win the minimum comparison below.
-				if(obj.ActualStartDate.Year > baseYear & tmpDateTime3.Year < baseYear)
-					tmpDateTime3 = obj.ActualStartDate;
-				if(obj.ActualEndDate.Year > baseYear & tmpDateTime4.Year < baseYear)
-					tmpDateTime4 = obj.ActualEndDate;
-				if(obj.ActualStartDate.Year > baseYear & obj.ActualStartDate < tmpDateTime3)
-					tmpDateTime3 = obj.ActualStartDate;
-				if(obj.ActualEndDate.Year > baseYear & obj.ActualEndDate > tmpDateTime4)
-					tmpDateTime4 = obj.ActualEndDate;
+				if(obj.ActualStartDate.Year > baseYear & dtActualStart.Year < baseYear)
+					dtActualStart = obj.ActualStartDate;
+				if(obj.ActualEndDate.Year > baseYear & dtActualEnd.Year < baseYear)
+					dtActualEnd = obj.ActualEndDate;
+				if(obj.ActualStartDate.Year > baseYear & obj.ActualStartDate < dtActualStart)
+					dtActualStart = obj.ActualStartDate;
+				if(obj.ActualEndDate.Year > baseYear & obj.ActualEndDate > dtActualEnd)
+					dtActualEnd = obj.ActualEndDate;
 			} 
-			child.Parent.PlanStartDate = tmpDateTime1;
-			child.Parent.PlanEndDate = tmpDateTime2;
+			child.Parent.PlanStartDate = dtPlanStart;
+			child.Parent.PlanEndDate = dtPlanEnd;
 			// The parent's duration is only rewritten when both ends are real dates; otherwise the
 			// old day count stays.
 			if(child.Parent.PlanStartDate.Year > baseYear  & child.Parent.PlanEndDate.Year > baseYear)
@@ -879,8 +879,8 @@ namespace Eltalio.NGantt
 				TimeSpan tmpTimeSpan = child.Parent.PlanEndDate - child.Parent.PlanStartDate; 
 				child.Parent.PlanWorkDays = tmpTimeSpan.Days;
 			}
-			child.Parent.ActualStartDate = tmpDateTime3;
-			child.Parent.ActualEndDate = tmpDateTime4;
+			child.Parent.ActualStartDate = dtActualStart;
+			child.Parent.ActualEndDate = dtActualEnd;
 			if(child.Parent.ActualStartDate.Year > baseYear & child.Parent.ActualEndDate.Year > baseYear)
 			{
 				TimeSpan tmpTimeSpan = child.Parent.ActualEndDate - child.Parent.ActualStartDate; 

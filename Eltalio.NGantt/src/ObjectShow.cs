@@ -850,7 +850,7 @@ namespace Eltalio.NGantt
 			DateTime dtPlanEnd = child.PlanEndDate;
 			DateTime dtActualStart = child.ActualStartDate;
 			DateTime dtActualEnd = child.ActualEndDate;
-			for(int i=0;i < (child.Parent.Children).Count;i++)
+			for(int i=0;i < child.Parent.Children.Count;i++)
 			{
 				GanttObject obj = (GanttObject)child.Parent.Children[i];
 				if(obj.PlanStartDate < dtPlanStart)
@@ -890,9 +890,9 @@ namespace Eltalio.NGantt
 			// 12.5 gives 4.5. Every ancestor gets +4.5, so the offsets must be reset before each
 			// save.
 			if(PlanTimeOffset != 0)
-				child.Parent.PlanWorkTime = (float)(child.Parent.PlanWorkTime + PlanTimeOffset);
+				child.Parent.PlanWorkTime = child.Parent.PlanWorkTime + PlanTimeOffset;
 			if(ActualTimeOffset != 0)
-				child.Parent.ActualWorkTime = (float)(child.Parent.ActualWorkTime + ActualTimeOffset);
+				child.Parent.ActualWorkTime = child.Parent.ActualWorkTime + ActualTimeOffset;
 			UpdateParentObject(child.Parent);
 		}
 		/// <summary>

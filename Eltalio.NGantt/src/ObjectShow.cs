@@ -586,7 +586,7 @@ namespace Eltalio.NGantt
 				txtObjectName.Text = m_GanttObject.ObjectName.ToString();
 				// Only the exact string "1" marks a milestone or a completed task; any other value
 				// shows as unchecked.
-				if(m_GanttObject.ObjectStyle == "1")
+				if(m_GanttObject.ObjectStyle == ObjectStyles.Marker)
 					chkObjectStyle.Checked = true;
 				else
 					chkObjectStyle.Checked = false;

@@ -132,7 +132,7 @@ namespace EltalioTests
 				calendar.SetDate(chosen);
 				Ui.Call(popup, "ctlDate_DateSelected", calendar, new DateRangeEventArgs(chosen, chosen));
 			});
-			Ui.Call(picker, "button1_Click", null, EventArgs.Empty);
+			Ui.Call(picker, "butPicker_Click", null, EventArgs.Empty);
 			bool enabled = host.Enabled;
 			string[] values = { picker.Value, null };
 
@@ -145,7 +145,7 @@ namespace EltalioTests
 				Ui.Get<MonthCalendar>(f, "ctlDate").SetDate(chosen);
 				Ui.Call(f, "ctlDate_DateSelected", null, new DateRangeEventArgs(chosen, chosen));
 			});
-			Ui.Call(picker, "button1_Click", null, EventArgs.Empty);
+			Ui.Call(picker, "butPicker_Click", null, EventArgs.Empty);
 			pick.Stop();
 			values[1] = picker.Value;
 			host.Dispose();

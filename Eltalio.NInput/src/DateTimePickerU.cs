@@ -95,7 +95,7 @@ namespace Eltalio.NInput
 			this.butPicker.Size = new System.Drawing.Size(16, 17);
 			this.butPicker.TabIndex = 5;
 			this.butPicker.TabStop = false;
-			this.butPicker.Click += new System.EventHandler(this.button1_Click);
+			this.butPicker.Click += new System.EventHandler(this.butPicker_Click);
 			// 
 			// DateBox
 			// 
@@ -121,7 +121,7 @@ namespace Eltalio.NInput
 		}
 		#endregion
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void butPicker_Click(object sender, System.EventArgs e)
 		{
 			try
 			{

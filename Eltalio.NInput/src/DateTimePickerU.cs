@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Eltalio.NInput;
@@ -15,20 +14,13 @@ namespace Eltalio.NInput
 	{
 		private System.Windows.Forms.Button butPicker;
 		private System.Windows.Forms.TextBox DateBox;
-		private System.Windows.Forms.KeyEventHandler m_KeyDown;
 
-		public new event System.Windows.Forms.KeyEventHandler KeyDown
-		{
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { m_KeyDown += value; }
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { m_KeyDown -= value; }
-		}
+		public new event System.Windows.Forms.KeyEventHandler KeyDown;
 
 		protected virtual void DoKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (m_KeyDown != null)
-				m_KeyDown(sender, e);
+			if (KeyDown != null)
+				KeyDown(sender, e);
 		}
 
 		private System.ComponentModel.Container components = null;

@@ -99,23 +99,22 @@ namespace Eltalio.NInput
 
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
-			string dot = ".";
-			char[] SplitDot = dot.ToCharArray();
+			char[] SplitDot = {'.'};
 
 			// Only digits, '.', '-' and backspace (char 8) get through; every other typed key is
 			// swallowed.
 			if (!Char.IsDigit(e.KeyChar))
-				if (e.KeyChar.ToString() != ".")
-					if (e.KeyChar.ToString() != "-" && e.KeyChar !=8)
+				if (e.KeyChar != '.')
+					if (e.KeyChar != '-' && e.KeyChar !=8)
 						e.Handled = true;
 
 			// A dot is refused when DecimalPlaces is 0 or the text already holds one.
-			if (e.KeyChar.ToString() == ".")
+			if (e.KeyChar == '.')
 				if (this.Text.IndexOfAny(SplitDot) >= 0 || m_DecimalPlaces == 0)
 					e.Handled = true;
 
 			// A minus is only taken as the first character, and only once.
-			if (e.KeyChar.ToString() == "-")
+			if (e.KeyChar == '-')
 				if (this.SelectionStart > 0 || (this.Text.StartsWith("-") && this.SelectionLength == 0))
 					e.Handled = true;
 

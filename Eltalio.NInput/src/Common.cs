@@ -26,9 +26,6 @@ namespace Eltalio.NInput
   
 
 			mScreen = Screen.GetWorkingArea(mObject);	
-			Screen	mCurrentScreen = Screen.FromControl(mObject);
-		
-			mScreen = mCurrentScreen.WorkingArea;
 		    
 			// If the form would run past the bottom of the working area it opens above the field,
 			// and if that goes above the top it is centred vertically.

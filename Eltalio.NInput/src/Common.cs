@@ -19,7 +19,7 @@ namespace Eltalio.NInput
 		public static   System.Drawing.Point   FormClientScreen(Control mObject,Form mForm)  
 		{
 			Point		Point_Left;				
-			Point		mRect = new Point(0,0);
+			Point		mPoint = new Point(0,0);
 			Rectangle	mScreen = new Rectangle(0,0,0,0);
 		
 			Point_Left = mObject.PointToScreen(mObject.Location);
@@ -31,20 +31,20 @@ namespace Eltalio.NInput
 			// and if that goes above the top it is centred vertically.
 			if ((Point_Left.Y + mObject.Height + mForm.Height)	>	mScreen.Bottom)
 			{
-				mRect.Y = Point_Left.Y - mForm.Height ;
-				if (mRect.Y < mScreen.Top) mRect.Y = mScreen.Top + (mScreen.Height - mForm.Height)/2;
+				mPoint.Y = Point_Left.Y - mForm.Height ;
+				if (mPoint.Y < mScreen.Top) mPoint.Y = mScreen.Top + (mScreen.Height - mForm.Height)/2;
 			}
 			else
-				mRect.Y = Point_Left.Y + mObject.Height ;
+				mPoint.Y = Point_Left.Y + mObject.Height ;
 		
 			// When the form would overflow on the right, its right edge is aligned with the
 			// working area's right edge.
 			if ((Point_Left.X + mForm.Width)	>	mScreen.Right)
-				mRect.X = mScreen.Right - mForm.Width ;
+				mPoint.X = mScreen.Right - mForm.Width ;
 			else
-				mRect.X = Point_Left.X;
+				mPoint.X = Point_Left.X;
 
-			return mRect;
+			return mPoint;
 
 		}
 	}

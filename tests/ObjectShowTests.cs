@@ -9,9 +9,9 @@ namespace EltalioTests
 	public class ObjectShowTests
 	{
 		/// <summary>
-		/// 选中第 row 行，经行菜单的 任务信息... 打开任务对话框，在其中执行 act
+		/// 选中第 row 行，经行菜单的 任务信息... 打开任务对话框，在其中执行 act，再按 exit 退出
 		/// </summary>
-		static ObjectShow OpenDialog(Sample s, int row, Action<ObjectShow> act)
+		static ObjectShow OpenDialog(Sample s, int row, Action<ObjectShow> act, string exit = "btnNormalExit")
 		{
 			ObjectShow dialog = null;
 			s.Mouse("GanttTable", "Down", MouseButtons.Left, 1, 200, 45 + 20 * row);
@@ -19,7 +19,7 @@ namespace EltalioTests
 			{
 				dialog = (ObjectShow)f;
 				act(dialog);
-				Ui.Get<Button>(f, "btnNormalExit").PerformClick();
+				Ui.Get<Button>(f, exit).PerformClick();
 			});
 			s.Menu("PopMenuItem3").PerformClick();
 			return dialog;
@@ -119,10 +119,12 @@ namespace EltalioTests
 				string[] item = null;
 				OpenDialog(s, 2, delegate(ObjectShow f)
 				{
+					Ui.Get<TabControl>(f, "tabControl1").SelectedIndex = 1;
 					ListViewItem i = Ui.Get<ListView>(f, "listView1").Items[0];
 					item = new string[] { i.SubItems[0].Text, i.SubItems[1].Text, i.SubItems[2].Text, i.SubItems[3].Text };
-				});
+				}, "btnRelaExit");
 				Assert.Equal(new string[] { "A", "设计", "结束--开始(FS)", "√" }, item);
+				Assert.True(s.Host.Enabled);
 
 				bool sure = true;
 				OpenDialog(s, 0, delegate(ObjectShow f) { sure = Ui.Get<Button>(f, "btnNormalSure").Visible; });

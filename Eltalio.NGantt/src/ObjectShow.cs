@@ -909,7 +909,7 @@ namespace Eltalio.NGantt
 		}
 		private void btnRelaExit_Click(object sender, System.EventArgs e)
 		{
-			this.Dispose();
+			this.Close();
 		}
 
 	}
